@@ -1,0 +1,9 @@
+namespace Skeleton.SkeletonParts
+{
+    public enum WormSegmentState
+    {
+        Stable,
+        Compression,
+        Tension
+    }
+}

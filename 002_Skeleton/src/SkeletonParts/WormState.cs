@@ -1,0 +1,9 @@
+namespace Skeleton.SkeletonParts
+{
+    public enum WormState
+    {
+        Freeze,
+        Stretch,
+        PullUp
+    }
+}
