@@ -47,12 +47,12 @@ namespace Skeleton.Models
             vertices[9] = new VertexPositionColor(new Vector3(lineLength - 2, 4, 0), Color.White);
 
             // Y
-            vertices[10] = new VertexPositionColor(new Vector3(0.075f, lineLength - 0.125f, 0), Color.White);
-            vertices[11] = new VertexPositionColor(new Vector3(0.075f, lineLength - 0.2f, 0), Color.White);
-            vertices[12] = new VertexPositionColor(new Vector3(0.075f, lineLength - 0.125f, 0), Color.White);
-            vertices[13] = new VertexPositionColor(new Vector3(0.1f, lineLength - 0.05f, 0), Color.White);
-            vertices[14] = new VertexPositionColor(new Vector3(0.075f, lineLength - 0.125f, 0), Color.White);
-            vertices[15] = new VertexPositionColor(new Vector3(0.05f, lineLength - 0.05f, 0), Color.White);
+            vertices[10] = new VertexPositionColor(new Vector3(1.5f, lineLength - 2.5f, 0), Color.White);
+            vertices[11] = new VertexPositionColor(new Vector3(1.5f, lineLength - 4, 0), Color.White);
+            vertices[12] = new VertexPositionColor(new Vector3(1.5f, lineLength - 2.5f, 0), Color.White);
+            vertices[13] = new VertexPositionColor(new Vector3(2, lineLength - 1, 0), Color.White);
+            vertices[14] = new VertexPositionColor(new Vector3(1.5f, lineLength - 2.5f, 0), Color.White);
+            vertices[15] = new VertexPositionColor(new Vector3(1, lineLength - 1, 0), Color.White);
 
             // Z
             vertices[16] = new VertexPositionColor(new Vector3(0, 1, lineLength - 2), Color.White);
