@@ -33,10 +33,10 @@ namespace Skeleton
             axis = new Axis(GraphicsDevice);
             axis.Create3DAxis();
 
-            cube = new Cube(GraphicsDevice);
+            // A part's basis is the zero matrix until it is set.
+            cube = new Cube(GraphicsDevice) { Basis = Matrix.Identity };
             cube.Initialize();
 
-            // CompositePart's basis is the zero matrix until it is set.
             worm = new Worm(GraphicsDevice, new Vector3(12, 0, 6), 3) { Basis = Matrix.Identity };
             worm.Initialize();
             worm.StartToStretch();

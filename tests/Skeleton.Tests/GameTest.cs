@@ -35,10 +35,10 @@ namespace Skeleton.Tests
                 Assert.Contains(Color.Green, frame);
 
                 // A cube among a composite's parts, drawn with the game's effect still applied:
-                // only the composite initialises it, and its Position and the composite's Basis
-                // place it in or out of view.
+                // only the composite initialises it, and its Position, its Basis and the
+                // composite's Basis place it in or out of view.
                 var worm = new Worm(device, Vector3.Zero, 1) { Basis = Matrix.Identity };
-                var cube = new Cube(device);
+                var cube = new Cube(device) { Basis = Matrix.Identity };
                 worm.Parts[0] = cube;
                 worm.Initialize();
 
@@ -55,6 +55,12 @@ namespace Skeleton.Tests
                 device.Clear(Color.Black);
                 worm.Draw(Matrix.Identity);
                 Assert.Contains(Color.Green, BackBuffer(device));
+
+                // The cube's own Basis is applied too.
+                cube.Basis = Matrix.CreateTranslation(0, 100, 0);
+                device.Clear(Color.Black);
+                worm.Draw(Matrix.Identity);
+                Assert.DoesNotContain(Color.Green, BackBuffer(device));
             }
         }
     }

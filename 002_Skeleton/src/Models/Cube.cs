@@ -123,11 +123,11 @@ namespace Skeleton.Models
 		// Draw the cube.
 		public override void Draw(Matrix globalSystem)
 		{
-            // Vertices are transformed on a copy so the stored model-space corners stay unchanged
-            // between frames.
+            // Vertices are transformed by the cube's own Basis and the parent's frame on a copy, so
+            // the stored model-space corners stay unchanged between frames.
             var localData = (VertexPositionColor[])vertexData.Clone();
             for (var i = 0; i < localData.Length; ++i)
-                localData[i].Position = Vector3.Transform(localData[i].Position, globalSystem);
+                localData[i].Position = Vector3.Transform(localData[i].Position, Basis * globalSystem);
 
             // 8 corners, 36 indices, 12 triangles: two per face.
             GameDevice.DrawUserIndexedPrimitives(
