@@ -64,7 +64,7 @@ namespace Skeleton.Models
 
             // Tick vertices start right after the 22 fixed ones; each pair is one tick of length
             // 2·Width crossing the axis at distance i.
-            var j = 22;
+            var j = vertexCount;
             for (var i = 1; i <= metrCount; i++)
             {
                 vertices[j++] = new VertexPositionColor(new Vector3(i, 0, Width), Color.White);

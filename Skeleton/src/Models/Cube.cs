@@ -41,22 +41,22 @@ namespace Skeleton.Models
 			// Make the Cube bigger according to width and height
 
 			// Right Side
-			vertexData[2].Position.X += Width;	
-			vertexData[1].Position.X += Width;
+			vertexData[BOTTOM_RIGHT_FRONT].Position.X += Width;	
+			vertexData[TOP_RIGHT_FRONT].Position.X += Width;
 
 			// Top Side
-			vertexData[1].Position.Y += Height;
-			vertexData[0].Position.Y += Height;
-			vertexData[4].Position.Y += Height;
+			vertexData[TOP_RIGHT_FRONT].Position.Y += Height;
+			vertexData[TOP_LEFT_FRONT].Position.Y += Height;
+			vertexData[TOP_LEFT_BACK].Position.Y += Height;
 
 			// Back Side
-			vertexData[4].Position.Z += Lenght;
-			vertexData[7].Position.Z += Lenght;
-			vertexData[6].Position.X += Width;
-			vertexData[6].Position.Z += Lenght;
-			vertexData[5].Position.X += Width;
-			vertexData[5].Position.Y += Height;
-			vertexData[5].Position.Z += Lenght;
+			vertexData[TOP_LEFT_BACK].Position.Z += Lenght;
+			vertexData[BOTTOM_LEFT_BACK].Position.Z += Lenght;
+			vertexData[BOTTOM_RIGHT_BACK].Position.X += Width;
+			vertexData[BOTTOM_RIGHT_BACK].Position.Z += Lenght;
+			vertexData[TOP_RIGHT_BACK].Position.X += Width;
+			vertexData[TOP_RIGHT_BACK].Position.Y += Height;
+			vertexData[TOP_RIGHT_BACK].Position.Z += Lenght;
 		}
 
 		/// <summary>
@@ -116,7 +116,7 @@ namespace Skeleton.Models
 		// Create all the cubes vertexes and index them.
         public override void Initialize()
 		{
-            SetUpVertixes(new Vector3(0, 0, 0));
+            SetUpVertixes(Vector3.Zero);
 			SetUpIndixes();
 		}
 		

@@ -55,7 +55,7 @@ namespace Skeleton.SkeletonParts
                 Parts.Add(new WormSegment(
                                             graphicsDevice,
                                             Vector3.Zero,
-                                            new Vector3(1, 0, 0)) {Basis = Matrix.CreateScale(1)}
+                                            Vector3.UnitX) {Basis = Matrix.Identity}
                                             );
 
             AdjustFromBack();
@@ -135,7 +135,7 @@ namespace Skeleton.SkeletonParts
                 // At most one segment is activated per update, however much time has passed.
                 if (lastActivationTime.Ticks > MinActivationInterval.Ticks)
                 {
-                    lastActivationTime = new TimeSpan(0);
+                    lastActivationTime = TimeSpan.Zero;
                     (Parts[nextToAcivate] as WormSegment).State = State == WormState.Stretch ? WormSegmentState.Compression : WormSegmentState.Tension;
                     --nextToAcivate;
                 }
