@@ -93,7 +93,7 @@ namespace Skeleton.SkeletonParts
                     {
                         var segment = t as WormSegment;
                         return segment != null ? current - Vector3.Transform(segment.Block.DirectionWithLength, this.Basis) : current;
-                    }); ;
+                    });
 
         }
 
@@ -144,7 +144,7 @@ namespace Skeleton.SkeletonParts
             {
                 // Waits until Parts[0], the last one activated, has settled before starting the
                 // opposite phase.
-                if (((Parts[0] as WormSegment).State) != WormSegmentState.Stable) return;
+                if ((Parts[0] as WormSegment).State != WormSegmentState.Stable) return;
                 if(State == WormState.Stretch) StartToPullUp(); else StartToStretch(); 
             }
         }
